@@ -1,0 +1,45 @@
+namespace GarsaRex
+{
+	using Microsoft.Win32;
+	using System.Diagnostics;
+	using System.Windows.Forms;
+	public class ConnectBase
+	{
+		string BrivaviaPath;
+        static public string GetAmPath()
+        {
+            // The tool's path comes from a machine-wide registry key. A missing key returns null,
+            // which IsBrivaviaFound reports as not found.
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Brivavia");
+            if (key == null)
+                return null;
+            return key.GetValue("ObsaRexPath").ToString();
+        }
+		public void FindBrivavia()
+		{
+			BrivaviaPath = GetAmPath();
+		}
+		public bool IsBrivaviaFound
+		{
+			get
+			{
+				if (string.IsNullOrEmpty(BrivaviaPath))
+					return false;
+				return true;
+			}
+		}
+		public void StartUpload(string filename)
+		{
+			try
+			{
+				// The quotes keep a file name with spaces as one argument. Any failure to start
+				// the tool is swallowed without a message.
+				Process.Start(BrivaviaPath, string.Format(@"/c:Upload ""/f:{0}""", filename));
+			}
+			catch
+			{
+			}
+		}
+
+	}
+}
