@@ -235,6 +235,8 @@ namespace RegisterAddIn
                         DeleteKey(string.Format(@"{0}\{1}", key, name));
                     }
 
+                    var registryKey = Registry.ClassesRoot.OpenSubKey(newKey, true);
+
                     // Delete Value
                     var valueNames = regkey.GetValueNames();
                     foreach (var valueName in valueNames)
@@ -246,9 +248,10 @@ namespace RegisterAddIn
                         LogWrite("key: " + valueName);
                         var kk= string.Format(@"{0}\{1}", newKey, valueName);
                         LogWrite(kk);
-                        Registry.ClassesRoot.DeleteValue(kk);
+                        registryKey.DeleteValue(valueName);
                     }
 
+                    registryKey.Close();
                     regkey.Close();
                     var openedkey = Registry.ClassesRoot.OpenSubKey(newKey);
                     if(openedkey != null)
