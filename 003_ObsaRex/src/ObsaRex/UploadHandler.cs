@@ -13,7 +13,7 @@ namespace ObsaRex
         {
             string ID = CommonCode.AppTmpPath;
             BrivaviaTaskUpload task = new BrivaviaTaskUpload(FilesList, DirectoriesList, packetName, ID, true, description, subject);
-            if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.tsIsInProcess;
+            if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.Started;
             MainForm.BrivaviaMainForm.TaskList.AddTask(task);
 
         }
@@ -22,7 +22,7 @@ namespace ObsaRex
         {
 
             BrivaviaTaskUpload task = new BrivaviaTaskUpload(fileName, description, subject);
-            if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.tsIsInProcess;
+            if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.Started;
             MainForm.BrivaviaMainForm.TaskList.AddTask(task);
 
         }
@@ -34,7 +34,7 @@ namespace ObsaRex
         {
             string ID = CommonCode.AppTmpPath;
             BrivaviaTaskUpload task = new BrivaviaTaskUpload(fileNames, new string[0], packetName, ID, true, description, subject);
-            if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.tsIsInProcess;
+            if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.Started;
             MainForm.BrivaviaMainForm.TaskList.AddTask(task);
 
         }
@@ -46,7 +46,7 @@ namespace ObsaRex
             string fName = string.Format("Sh{0:yy}{0:MM}{0:dd}_{0:HH}{0:mm}{0:ss}.jpg", DateTime.Now);
             BrivaviaTaskUpload task = new BrivaviaTaskUpload(fName, image);
             // Screenshots are always started at once, unlike the other uploads.
-            task.Status = SyvoVan.enTaskStatus.tsIsInProcess;
+            task.Status = SyvoVan.enTaskStatus.Started;
             MainForm.BrivaviaMainForm.TaskList.AddTask(task);
         }
 

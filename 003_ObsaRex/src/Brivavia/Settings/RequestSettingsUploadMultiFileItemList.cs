@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BrivaVia.Common;
+using Brivavia.Common;
 
 namespace Brivavia.Settings
 {

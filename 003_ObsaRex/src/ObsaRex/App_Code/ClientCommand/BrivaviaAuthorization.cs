@@ -1,9 +1,7 @@
 using Brivavia.Settings;
 using System;
-using BrivaviaUtil;
 using ObsaRex.App_Code;
 using System.Collections;
-using ObsaRex.MainFormDesigner;
 
 namespace ObsaRex.App_Code.ClientCommand
 {

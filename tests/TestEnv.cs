@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Brivavia.Common;
+using ObsaRex;
+using SyvoVan;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// One server stand-in on a free port, preferences in a temp folder, and the main window made
+    /// as Program makes it, shared by the tests.
+    /// </summary>
+    static class TestEnv
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "BrivaviaTests" + Guid.NewGuid().ToString("N"));
+        public static BrivaviaServer.Server Server;
+        public static MainForm Form;
+        public static int Port;
+
+        public static void Start()
+        {
+            if (Server != null) return;
+            Directory.CreateDirectory(Folder);
+            Port = FreePort();
+            Server = new BrivaviaServer.Server(Port, Path.Combine(Folder, "server"));
+            Server.Start();
+            AppPreferences.AppDataFolder = Path.Combine(Folder, "app");
+            AppPreferences.Load();
+            AppPreferences.Parameter_HostToUpload = "http://127.0.0.1:" + Port + "/";
+            Form = new MainForm();
+        }
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Registers a new account on the server and makes it this session's user.
+        /// </summary>
+        public static string LogInNewUser()
+        {
+            Start();
+            string login = "u" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@test.com", password = Encryptor.Encrypt("secret");
+            Assert.Equal(MainForm.BrivaviaOperationStateEnum.Ok, Form.Register(login, password, "hint", "Ann", "Lee", "", "555"));
+            return login;
+        }
+
+        public static string NewFile(string name, int size)
+        {
+            string path = Path.Combine(Folder, Guid.NewGuid().ToString("N"), name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            var data = new byte[size];
+            new Random(size).NextBytes(data);
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
+        public static BrivaviaTask WaitForEnd(BrivaviaTask task)
+        {
+            for (int i = 0; i < 300 && task.Status != enTaskStatus.Completed && task.Status != enTaskStatus.Error; i++)
+                Thread.Sleep(100);
+            return task;
+        }
+
+        public static BrivaviaTask LastTask()
+        {
+            var q = Form.TaskList.Queue;
+            return q.Length > 0 ? q[q.Length - 1] : Form.TaskList.History[Form.TaskList.History.Length - 1];
+        }
+    }
+}
