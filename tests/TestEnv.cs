@@ -33,7 +33,50 @@ namespace Tests
             AppPreferences.AppDataFolder = Path.Combine(Folder, "app");
             AppPreferences.Load();
             AppPreferences.Parameter_HostToUpload = "http://127.0.0.1:" + Port + "/";
-            Form = new MainForm();
+            var ready = new ManualResetEvent(false);
+            var ui = new Thread(() =>
+            {
+                Form = new MainForm();
+                var handle = Form.Handle;
+                ready.Set();
+                System.Windows.Forms.Application.Run();
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            ready.WaitOne();
+            Pipe = new PipeService(Form);
+            ConnectionHandler.CreateServiceHost<PipeService, IPipeCommand>(Pipe).Open();
+        }
+
+        public static PipeService Pipe;
+
+        /// <summary>
+        /// Runs the action while another thread closes every dialog that it opens, and gives the
+        /// dialogs' texts.
+        /// </summary>
+        public static string ClosingDialogs(System.Action action)
+        {
+            var seen = new System.Text.StringBuilder();
+            bool running = true;
+            var closer = new Thread(() =>
+            {
+                while (running)
+                {
+                    Thread.Sleep(300);
+                    foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                        if (f != Form && f.IsHandleCreated)
+                            f.BeginInvoke((System.Action)(() =>
+                            {
+                                seen.Append(f.GetType().Name).Append(": ");
+                                foreach (System.Windows.Forms.Control c in f.Controls) seen.Append(c.Text).Append(' ');
+                                f.Close();
+                            }));
+                }
+            }) { IsBackground = true };
+            closer.Start();
+            try { action(); }
+            finally { running = false; }
+            return seen.ToString();
         }
 
         public static int FreePort()

@@ -15,12 +15,15 @@ namespace ObsaRex
     /// answers from the task list and the group, carries out commands on the main window's thread
     /// and tells subscribers about the uploads.
     /// </summary>
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class PipeService : IPipeCommand
     {
         const string RunKey = @"Software\Microsoft\Windows\CurrentVersion\Run";
         readonly MainForm form;
-        readonly List<IPipeCommandCallback> subscribers = new List<IPipeCommandCallback>();
+        /// <summary>
+        /// Callbacks by the caller's session, since each call may hand a new callback proxy.
+        /// </summary>
+        readonly Dictionary<string, IPipeCommandCallback> subscribers = new Dictionary<string, IPipeCommandCallback>();
         readonly Dictionary<int, enTaskStatus> statuses = new Dictionary<int, enTaskStatus>();
 
         public PipeService(MainForm form)
@@ -83,15 +86,14 @@ namespace ObsaRex
         {
             var callback = OperationContext.Current.GetCallbackChannel<IPipeCommandCallback>();
             lock (subscribers)
-                if (!subscribers.Contains(callback)) subscribers.Add(callback);
+                subscribers[OperationContext.Current.SessionId] = callback;
             return true;
         }
 
         public bool Unsubscribe()
         {
-            var callback = OperationContext.Current.GetCallbackChannel<IPipeCommandCallback>();
             lock (subscribers)
-                return subscribers.Remove(callback);
+                return subscribers.Remove(OperationContext.Current.SessionId);
         }
 
         public bool HelloWorld() => true;
@@ -138,24 +140,24 @@ namespace ObsaRex
                 isNewStatus = !statuses.TryGetValue(task.TaskID, out var old) || old != task.Status;
                 statuses[task.TaskID] = task.Status;
             }
-            IPipeCommandCallback[] list;
+            KeyValuePair<string, IPipeCommandCallback>[] list;
             lock (subscribers) list = subscribers.ToArray();
             foreach (var s in list)
                 try
                 {
                     if (!isNewStatus)
-                        s.OnUploadProgress(task.TaskID, task.FilePosition, task.FileSize);
+                        s.Value.OnUploadProgress(task.TaskID, task.FilePosition, task.FileSize);
                     else
                     {
-                        s.OnUploadStatusChanged(task.ToInfo());
+                        s.Value.OnUploadStatusChanged(task.ToInfo());
                         if (task.Status == enTaskStatus.Completed || task.Status == enTaskStatus.Error)
-                            s.OnMessage(task.FileName + ": " + task.Status + " " + (task.Link ?? task.ErrorText));
+                            s.Value.OnMessage(task.FileName + ": " + task.Status + " " + (task.Link ?? task.ErrorText));
                     }
                 }
                 catch (Exception ex)
                 {
                     Logger.WriteLog(ex);
-                    lock (subscribers) subscribers.Remove(s);
+                    lock (subscribers) subscribers.Remove(s.Key);
                 }
         }
     }

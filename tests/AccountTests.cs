@@ -1,0 +1,74 @@
+using System;
+using Brivavia.Common;
+using ObsaRex;
+using ObsaRex.App_Code;
+using ObsaRex.App_Code.ClientCommand;
+using Xunit;
+
+namespace Tests
+{
+    public class AccountTests
+    {
+        [Fact]
+        public void LogInRightWrongAndOffline()
+        {
+            string login = TestEnv.LogInNewUser();
+            Assert.Equal(MainForm.UserStateEnum.Unauthorized, TestEnv.Form.LogIn(login, Encryptor.Encrypt("wrong")));
+            Assert.Equal(MainForm.UserStateEnum.Authorized, TestEnv.Form.LogIn(login, Encryptor.Encrypt("secret")));
+            Assert.Equal("Brivavia - Ann", TestEnv.Form.Text);
+            string host = AppPreferences.Parameter_HostToUpload;
+            AppPreferences.Parameter_HostToUpload = "http://127.0.0.1:" + TestEnv.FreePort() + "/";
+            try { Assert.Equal(MainForm.UserStateEnum.Offline, TestEnv.Form.LogIn(login, Encryptor.Encrypt("secret"))); }
+            finally { AppPreferences.Parameter_HostToUpload = host; }
+        }
+
+        [Fact]
+        public void RegisterNewThenTaken()
+        {
+            string login = TestEnv.LogInNewUser();
+            Assert.Equal(login, AppPreferences.StoredLogin);
+            Assert.Equal(MainForm.BrivaviaOperationStateEnum.Exists, TestEnv.Form.Register(login, "x", "", "B", "C", "", ""));
+        }
+
+        [Fact]
+        public void SilentRegistrationStoresAnAccountNamedFromTheMachine()
+        {
+            TestEnv.Start();
+            // The account is made and stored; the Office step then stops at Mono's missing COM activation.
+            Assert.Throws<NotImplementedException>(() => SilentHandler.RegistrationSilent());
+            Assert.StartsWith(Environment.MachineName.ToLower().Substring(0, 1), CommonCode.UserLogin.TrimStart('m', 'y'));
+            Assert.Equal(CommonCode.UserLogin, AppPreferences.StoredLogin);
+            Assert.Equal(MainForm.BrivaviaOperationStateEnum.Exists, BrivaviaAuthorization.CheckIfExists(CommonCode.UserLogin));
+        }
+
+        [Fact]
+        public void GuestLinkAndClientSettingsComeBack()
+        {
+            string login = TestEnv.LogInNewUser();
+            Assert.StartsWith(AppPreferences.Parameter_HostToUpload + "g/", GuestUploadHandler.CreateGuestLink(10, 2, DateTime.Today.AddDays(3), "x@y.z", true));
+
+            AppPreferences.Parameter_NotificationEmailAddressList = "a@x;b@x";
+            AppPreferences.Parameter_SpecificPassword = "pw1";
+            AppPreferences.Parameter_ExpireCount = 4;
+            SettingsDelivery.SendClientSettings(MainForm.PreferencesAsClientSettings());
+            AppPreferences.Parameter_NotificationEmailAddressList = "";
+            AppPreferences.Parameter_SpecificPassword = "";
+            AppPreferences.Parameter_ExpireCount = 0;
+            Assert.Equal(MainForm.UserStateEnum.Authorized, TestEnv.Form.LogIn(login, Encryptor.Encrypt("secret")));
+            Assert.Equal(new object[] { "a@x;b@x", "pw1", 4, 100 }, new object[] { AppPreferences.Parameter_NotificationEmailAddressList,
+                AppPreferences.Parameter_SpecificPassword, AppPreferences.Parameter_ExpireCount, AppPreferences.Parameter_TariffExpireCount });
+        }
+
+        [Fact]
+        public void ClearHistoryEmptiesBothSides()
+        {
+            string login = TestEnv.LogInNewUser();
+            UploadHandler.DoUpload(TestEnv.NewFile("h.txt", 3), true, null, null);
+            TestEnv.WaitForEnd(TestEnv.LastTask());
+            Assert.NotEmpty(TestEnv.Form.TaskList.History);
+            TestEnv.Form.ClearHistory();
+            Assert.Empty(TestEnv.Form.TaskList.History);
+            Assert.DoesNotContain(TestEnv.Server.State.Packages, p => p.Owner == login && p.IsInHistory);
+        }
+    }
+}
