@@ -1,7 +1,7 @@
 // Stand-in for the product's installer (not part of this project): records where ObsaRex.exe is in
 // HKLM\SOFTWARE\Brivavia, value ObsaRexPath (the add-in reads it), and places ExtensibilityMSM.msi, a
 // script that stands for the Extensibility package and ends 0, beside RegisterAddIn.exe.
-// Usage: Installer [path of ObsaRex.exe]     Installer /u removes the ObsaRexPath value.
+// Usage: Installer [path of ObsaRex.exe]     Installer /u removes that key.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -15,7 +15,7 @@ namespace Installer
         {
             if (args.Length > 0 && args[0] == "/u")
             {
-                Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brivavia").DeleteValue("ObsaRexPath", false);
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Brivavia", false);
                 Console.WriteLine("ObsaRexPath removed");
                 return;
             }
