@@ -23,6 +23,8 @@ namespace ObsaRex
             if (File.Exists(SettingsFile))
                 foreach (var e in XElement.Load(SettingsFile).Elements())
                     values[e.Name.LocalName] = e.Value;
+            else
+                Set("PCName", Environment.MachineName);
         }
 
         static string Get(string name, string defaultValue = null)

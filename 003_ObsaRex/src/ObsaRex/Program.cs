@@ -20,6 +20,7 @@ namespace ObsaRex
             Command command = ParseCommandLine(args);
             if (Forward(command)) return;
 
+            Logger.WriteLog("ObsaRex started");
             Application.EnableVisualStyles();
             var form = new MainForm();
             var service = new PipeService(form);
