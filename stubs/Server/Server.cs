@@ -178,11 +178,9 @@ namespace BrivaviaServer
                 case RequestSettingsBase.enCommand.UpdatePackageSettings:
                     var p = State.Packages.FirstOrDefault(x => x.ID == u.PackageID);
                     if (p == null || p.Owner != a.Login) return UploadError("Package not found");
-                    UploadedPackagesSettings.FromXML(u.Settings);
                     p.Settings = u.Settings;
                     return new ResponseSettingsUpload { Result = ResponseSettingsUpload.enResult.OK, PackageID = p.ID };
                 default:
-                    CustomerClientsSettings.FromXML(u.Settings);
                     a.ClientSettings = u.Settings;
                     return new ResponseSettingsUpload { Result = ResponseSettingsUpload.enResult.OK };
             }

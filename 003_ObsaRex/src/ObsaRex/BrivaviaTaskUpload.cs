@@ -30,8 +30,7 @@ namespace ObsaRex
         public bool IsRequireEmailAddressDownload { get; } = AppPreferences.Parameter_RequireEmailAddress;
         public string DownloadEmailAddress { get; } = AppPreferences.Parameter_SpecificEmailAddress;
         public bool IsRequireDownloadPassword { get; } = AppPreferences.Parameter_RequirePassword;
-        public string EncryptedDownloadPassword { get; } = Encryptor.Encrypt(AppPreferences.Parameter_GeneratePassword
-            ? Guid.NewGuid().ToString("N").Substring(0, 8) : AppPreferences.Parameter_SpecificPassword);
+        public string EncryptedDownloadPassword { get; } = Encryptor.Encrypt(AppPreferences.Parameter_SpecificPassword);
         public bool IsItemLimitNotification { get; } = AppPreferences.Parameter_IsItemLimitNotification;
         public string NotificationEmailAddressList { get; } = AppPreferences.Parameter_NotificationEmailAddressList;
         public string NotificationCellPhoneList { get; } = AppPreferences.Parameter_IsCellPhoneNotification ? AppPreferences.Parameter_NotificationCellPhoneList : "";
