@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using Brivavia.Common;
 using ObsaRex;
 using ObsaRex.App_Code;
 using ObsaRex.App_Code.ClientCommand;
+using SyvoVan;
 using Xunit;
 
 namespace Tests
@@ -31,14 +35,18 @@ namespace Tests
         }
 
         [Fact]
-        public void SilentRegistrationStoresAnAccountNamedFromTheMachine()
+        public void FirstRunRegistersAndLogsInAnAccountNamedFromTheMachine()
         {
             TestEnv.Start();
-            // The account is made and stored; the Office step then stops at Mono's missing COM activation.
-            Assert.Throws<NotImplementedException>(() => SilentHandler.RegistrationSilent());
-            Assert.StartsWith(Environment.MachineName.ToLower().Substring(0, 1), CommonCode.UserLogin.TrimStart('m', 'y'));
+            AppPreferences.StoreUsersAccountInfoInConfigFile("", "");
+            // The account is made, stored and logged in; the Office step stops at Mono's missing COM activation and is logged.
+            TestEnv.Form.Invoke((Action)(() => TestEnv.Pipe.Execute(new Command(enCommand.FirstRun, new Dictionary<string, object>()))));
+            string label = ((string)typeof(SilentHandler).GetMethod("EmailCreate", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null)).Split('@')[0];
+            Assert.Matches("^" + Regex.Escape(label) + @"@mail[0-9a-f]{5}\.com$", CommonCode.UserLogin);
             Assert.Equal(CommonCode.UserLogin, AppPreferences.StoredLogin);
             Assert.Equal(MainForm.BrivaviaOperationStateEnum.Exists, BrivaviaAuthorization.CheckIfExists(CommonCode.UserLogin));
+            Assert.True(TestEnv.Pipe.IsAuthorized());
+            Assert.Equal("Brivavia - First Name", TestEnv.Form.Text);
         }
 
         [Fact]

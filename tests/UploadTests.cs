@@ -48,6 +48,38 @@ namespace Tests
         }
 
         [Fact]
+        public void TaskStoppedPartWayRunsOnWhenStartedAgain()
+        {
+            TestEnv.LogInNewUser();
+            BrivaviaTaskUpload.BlockSize = 1000;
+            string host = AppPreferences.Parameter_HostToUpload;
+            // The server goes away once the first block is up.
+            System.Action<BrivaviaTask> outage = t => { if (t.FilePosition > 0) AppPreferences.Parameter_HostToUpload = "http://127.0.0.1:" + TestEnv.FreePort() + "/"; };
+            TestEnv.Form.TaskList.TaskChanged += outage;
+            try
+            {
+                string file = TestEnv.NewFile("restarted.txt", 2500);
+                UploadHandler.DoUpload(file, true, null, null);
+                var task = (BrivaviaTaskUpload)TestEnv.WaitForEnd(TestEnv.LastTask());
+                Assert.Equal(new object[] { enTaskStatus.Error, 1000L }, new object[] { task.Status, task.FilePosition });
+                TestEnv.Form.TaskList.TaskChanged -= outage;
+                AppPreferences.Parameter_HostToUpload = host;
+                TestEnv.Form.TaskList.Start(task);
+                TestEnv.WaitForEnd(task);
+                Assert.Equal(enTaskStatus.Completed, task.Status);
+                Assert.StartsWith(host + "d/", task.Link);
+                Assert.Null(task.ErrorText);
+                Assert.Equal(File.ReadAllBytes(file), OnServer(task));
+            }
+            finally
+            {
+                TestEnv.Form.TaskList.TaskChanged -= outage;
+                AppPreferences.Parameter_HostToUpload = host;
+                BrivaviaTaskUpload.BlockSize = 256 * 1024;
+            }
+        }
+
+        [Fact]
         public void WaitingTaskStartsOnlyWhenStartedAndMissingFileEndsInError()
         {
             TestEnv.LogInNewUser();

@@ -45,7 +45,7 @@ namespace OfficeHost
         /// </summary>
         public void Save()
         {
-            if (FullName == "" && !SaveAs()) return;
+            if (FullName == "") { SaveAs(); return; }
             File.AppendAllText(FullName, "saved " + DateTime.Now + Environment.NewLine);
             Saved = true;
             SaveCount++;

@@ -71,8 +71,6 @@ namespace BrivaviaServer
             listener.BeginGetContext(OnRequest, null);
         }
 
-        public void Stop() => listener.Close();
-
         void OnRequest(IAsyncResult ar)
         {
             HttpListenerContext c;

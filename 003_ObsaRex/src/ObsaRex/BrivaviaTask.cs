@@ -45,6 +45,7 @@ namespace ObsaRex
         {
             try
             {
+                ErrorText = null;
                 Execute();
             }
             catch (Exception ex)

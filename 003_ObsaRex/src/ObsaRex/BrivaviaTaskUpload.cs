@@ -15,7 +15,8 @@ namespace ObsaRex
 {
     /// <summary>
     /// Uploads one file, a package of files and folders zipped first, or a screenshot saved as JPEG,
-    /// in blocks. The package settings come from the preferences that authorization fills.
+    /// in blocks; started again after an error, it goes on from the block where it stopped. The
+    /// package settings come from the preferences that authorization fills.
     /// </summary>
     public class BrivaviaTaskUpload : BrivaviaTask
     {
@@ -69,7 +70,7 @@ namespace ObsaRex
 
         protected override void Execute()
         {
-            if (items != null)
+            if (items != null && FilePosition == 0)
             {
                 SetStatus(enTaskStatus.Preparing);
                 Zip();
@@ -80,6 +81,7 @@ namespace ObsaRex
             ResponseSettingsUpload response;
             using (var stream = File.OpenRead(FullPath))
             {
+                stream.Position = FilePosition;
                 do
                 {
                     var block = new byte[Math.Min(BlockSize, FileSize - FilePosition)];

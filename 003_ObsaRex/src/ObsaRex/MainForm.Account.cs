@@ -85,9 +85,7 @@ namespace ObsaRex
         {
             using (new WaitCursor(this))
             {
-                var state = BrivaviaAuthorization.CheckIfExists(login);
-                if (state != BrivaviaOperationStateEnum.NotExists) return state;
-                state = BrivaviaAuthorization.Register(login, encryptedPassword, hint, firstName, lastName, promoCode, phone);
+                var state = BrivaviaAuthorization.Register(login, encryptedPassword, hint, firstName, lastName, promoCode, phone);
                 if (state == BrivaviaOperationStateEnum.Ok) LogIn(login, encryptedPassword);
                 return state;
             }

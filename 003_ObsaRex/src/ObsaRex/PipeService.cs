@@ -73,8 +73,11 @@ namespace ObsaRex
                     break;
                 case enCommand.FirstRun:
                     if (string.IsNullOrEmpty(AppPreferences.StoredLogin))
+                    {
                         try { SilentHandler.RegistrationSilent(); }
                         catch (Exception ex) { Logger.WriteLog(ex); }
+                        form.LogInStoredAccount();
+                    }
                     break;
                 case enCommand.Shutdown:
                     form.Close();

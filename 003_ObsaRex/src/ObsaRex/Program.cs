@@ -67,9 +67,7 @@ namespace ObsaRex
                 var pipe = ConnectionHandler.CreateDuplexChannel<IPipeCommand, IPipeCommandCallback>(new LogCallback());
                 if (!pipe.HelloWorld()) return false;
                 pipe.Command(command.Name, command.Args);
-                // A call that answers makes sure the one-way command has gone; Mono's Close of a
-                // duplex channel waits forever, so the channel is aborted.
-                pipe.HelloWorld();
+                // Mono's Close of a duplex channel waits forever, so the channel is aborted.
                 ((IClientChannel)pipe).Abort();
                 return true;
             }

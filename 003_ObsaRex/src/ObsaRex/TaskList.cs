@@ -73,7 +73,7 @@ namespace ObsaRex
             while (true)
             {
                 BrivaviaTask next;
-                lock (queue) next = queue.FirstOrDefault(t => t.Status == enTaskStatus.Started && t.FilePosition == 0);
+                lock (queue) next = queue.FirstOrDefault(t => t.Status == enTaskStatus.Started);
                 if (next == null) wake.WaitOne();
                 else next.Run();
             }

@@ -7,9 +7,5 @@ namespace Brivavia.Settings
     {
         public int ExpireCount { get; set; }
         public int ExpireRange { get; set; }
-
-        public string AsXML => SettingsXml.Serialize(this);
-
-        public static ExpireSettings FromXML(string xml) => SettingsXml.Deserialize<ExpireSettings>(xml);
     }
 }

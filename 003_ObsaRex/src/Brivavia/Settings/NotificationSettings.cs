@@ -48,9 +48,5 @@ namespace Brivavia.Settings
                 if (!string.IsNullOrEmpty(phones[i])) list.Add(phones[i] + "/" + (int)providers[i]);
             return string.Join(";", list);
         }
-
-        public string AsXML => SettingsXml.Serialize(this);
-
-        public static NotificationSettings FromXML(string xml) => SettingsXml.Deserialize<NotificationSettings>(xml);
     }
 }

@@ -8,6 +8,8 @@ namespace Brivavia.Settings
     /// </summary>
     public abstract class RequestSettingsBase
     {
+        #region Properties
+
         public enum enCommand { Unknown, Authorization, SetPcName, CheckExists, Register, Upload, CreateGuestLink, UpdatePackageSettings, UpdateClientSettings, Download, ClearHistory }
         public enum enSource { Unknown, Windows }
 
@@ -16,6 +18,10 @@ namespace Brivavia.Settings
         public string Login { get; set; }
         public string Password { get; set; }
         public string PcName { get; set; }
+
+        #endregion
+
+        #region Methods
 
         protected RequestSettingsBase()
         {
@@ -85,5 +91,7 @@ namespace Brivavia.Settings
                     return RequestSettingsInvalid.Create(x);
             }
         }
+
+        #endregion
     }
 }

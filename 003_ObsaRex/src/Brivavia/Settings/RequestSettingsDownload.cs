@@ -8,8 +8,14 @@ namespace Brivavia.Settings
     /// </summary>
     public class RequestSettingsDownload : RequestSettingsBase
     {
+        #region Properties
+
         public int? PackageID { get; set; }
         public string DownloadUrl { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void SetDefault()
         {
@@ -37,5 +43,7 @@ namespace Brivavia.Settings
             rv.Load(x);
             return rv;
         }
+
+        #endregion
     }
 }

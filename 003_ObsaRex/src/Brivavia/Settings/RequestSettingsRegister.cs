@@ -8,11 +8,17 @@ namespace Brivavia.Settings
     /// </summary>
     public class RequestSettingsRegister : RequestSettingsBase
     {
+        #region Properties
+
         public string FirstName { get; set; }
         public string LastName { get; set; }
         public string PasswordHint { get; set; }
         public string PromoCode { get; set; }
         public string Phone { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void SetDefault()
         {
@@ -46,5 +52,7 @@ namespace Brivavia.Settings
             rv.Load(x);
             return rv;
         }
+
+        #endregion
     }
 }

@@ -10,6 +10,8 @@ namespace Brivavia.Settings
     /// </summary>
     public class RequestSettingsUpload : RequestSettingsBase
     {
+        #region Properties
+
         public int? PackageID { get; set; }
         public string FileName { get; set; }
         public string Description { get; set; }
@@ -23,6 +25,10 @@ namespace Brivavia.Settings
         public DateTime ExpirationDate { get; set; }
         public string EmailTo { get; set; }
         public bool IsAllowAddRecipients { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void SetDefault()
         {
@@ -75,5 +81,7 @@ namespace Brivavia.Settings
             rv.Load(x);
             return rv;
         }
+
+        #endregion
     }
 }

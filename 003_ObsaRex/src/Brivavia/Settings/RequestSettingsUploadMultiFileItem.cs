@@ -9,11 +9,17 @@ namespace Brivavia.Settings
     /// </summary>
     public class RequestSettingsUploadMultiFileItem
     {
+        #region Properties
+
         public string FilePath { get; set; }
         public long FileSize { get; set; }
         public long FileOffset { get; set; }
         public long BlockOffset { get; set; }
         public int BlockSize { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public void FillXMLContent(StringBuilder sb)
         {
@@ -37,5 +43,7 @@ namespace Brivavia.Settings
                 BlockSize = SettingsXml.Read(n, "BlockSize", 0)
             };
         }
+
+        #endregion
     }
 }

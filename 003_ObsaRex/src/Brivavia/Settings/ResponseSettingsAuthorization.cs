@@ -9,12 +9,18 @@ namespace Brivavia.Settings
     /// </summary>
     public class ResponseSettingsAuthorization : ResponseSettingsBase
     {
+        #region Properties
+
         public enum enAuthorizationResult { Undefined, Authorized, Unauthorized, Disabled, WrongVersion, Closed, PcNameSaved, PcNameSaveFailed }
 
         public enAuthorizationResult Result { get; set; }
         public CustomerClientsSettings ClientSettings { get; set; }
         public int? ExpireDownloadCount { get; set; }
         public int? ExpireDownloadDays { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void FillXMLContent(StringBuilder sb)
         {
@@ -34,5 +40,7 @@ namespace Brivavia.Settings
             ExpireDownloadCount = SettingsXml.Read<int?>(n, "ExpireDownloadCount", null);
             ExpireDownloadDays = SettingsXml.Read<int?>(n, "ExpireDownloadDays", null);
         }
+
+        #endregion
     }
 }

@@ -8,7 +8,13 @@ namespace Brivavia.Settings
     /// </summary>
     public abstract class ResponseSettingsBase
     {
+        #region Properties
+
         public string ErrorMessage { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public virtual void FillXMLContent(StringBuilder sb)
         {
@@ -46,5 +52,7 @@ namespace Brivavia.Settings
             rv.Load(x);
             return rv;
         }
+
+        #endregion
     }
 }

@@ -9,6 +9,8 @@ namespace Brivavia.Settings
     /// </summary>
     public class ResponseSettingsDownload : ResponseSettingsBase
     {
+        #region Properties
+
         public enum enResult { Undefined, OK, Error }
         public enum enErrorType { ErrorNotFound, ErrorSecurityDownload }
 
@@ -18,6 +20,10 @@ namespace Brivavia.Settings
         public string FileName { get; set; }
         public long FileSize { get; set; }
         public string FileUrl { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void FillXMLContent(StringBuilder sb)
         {
@@ -40,5 +46,7 @@ namespace Brivavia.Settings
             FileSize = SettingsXml.Read(n, "FileSize", 0L);
             FileUrl = SettingsXml.Read(n, "FileUrl");
         }
+
+        #endregion
     }
 }

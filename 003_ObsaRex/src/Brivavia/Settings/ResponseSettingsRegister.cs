@@ -8,10 +8,16 @@ namespace Brivavia.Settings
     /// </summary>
     public class ResponseSettingsRegister : ResponseSettingsBase
     {
+        #region Properties
+
         public enum enResult { Undefined, LoginNotExists, LoginAlreadyExists, Registered, Error, WrongVersion, Expired }
 
         public enResult Result { get; set; }
         public string ClientFirstName { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void FillXMLContent(StringBuilder sb)
         {
@@ -26,5 +32,7 @@ namespace Brivavia.Settings
             Result = SettingsXml.Read(n, "Result", enResult.Undefined);
             ClientFirstName = SettingsXml.Read(n, "ClientFirstName");
         }
+
+        #endregion
     }
 }

@@ -9,11 +9,17 @@ namespace Brivavia.Settings
     /// </summary>
     public class ResponseSettingsUpload : ResponseSettingsBase
     {
+        #region Properties
+
         public enum enResult { Undefined, OK, GuestLinkCreated, Error }
 
         public enResult Result { get; set; }
         public int? PackageID { get; set; }
         public string Link { get; set; }
+
+        #endregion
+
+        #region Methods
 
         public override void FillXMLContent(StringBuilder sb)
         {
@@ -30,5 +36,7 @@ namespace Brivavia.Settings
             PackageID = SettingsXml.Read<int?>(n, "PackageID", null);
             Link = SettingsXml.Read(n, "Link");
         }
+
+        #endregion
     }
 }

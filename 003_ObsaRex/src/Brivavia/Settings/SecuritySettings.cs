@@ -10,9 +10,5 @@ namespace Brivavia.Settings
         public bool IsRequireDownloadPassword { get; set; }
         public bool IsGenerateDownloadPassword { get; set; }
         public string EncryptedDownloadPassword { get; set; }
-
-        public string AsXML => SettingsXml.Serialize(this);
-
-        public static SecuritySettings FromXML(string xml) => SettingsXml.Deserialize<SecuritySettings>(xml);
     }
 }

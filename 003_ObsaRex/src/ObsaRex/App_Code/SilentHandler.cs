@@ -65,11 +65,12 @@ namespace ObsaRex.App_Code
             }
 
 
-            // Tries random mail domains while the server reports the address as taken.
+            // Tries random mail domains for the label while the server reports the address as taken.
+            string email;
             do
             {
-                emailLabel = emailLabel + "@mail" + Guid.NewGuid().ToString().Replace("-", "").Substring(0, 5) + ".com";
-                stateEx = ClientCommand.BrivaviaAuthorization.CheckIfExists(emailLabel.Trim());
+                email = emailLabel + "@mail" + Guid.NewGuid().ToString().Replace("-", "").Substring(0, 5) + ".com";
+                stateEx = ClientCommand.BrivaviaAuthorization.CheckIfExists(email.Trim());
             } while (stateEx == MainForm.BrivaviaOperationStateEnum.Exists);
 
              
@@ -79,7 +80,7 @@ namespace ObsaRex.App_Code
                 return string.Empty;
             }
 
-            return emailLabel;
+            return email;
 
         }
 
