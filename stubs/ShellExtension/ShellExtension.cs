@@ -35,7 +35,7 @@ namespace ShellExtension
 
             var pipe = ConnectionHandler.CreateDuplexChannel<IPipeCommand, IPipeCommandCallback>(new Callback());
             pipe.Command(isCommit ? enCommand.UploadGroup : isGroup ? enCommand.AddToGroup : enCommand.UploadFile, new Dictionary<string, object> { ["segment"] = index });
-            pipe.HelloWorld();
+            // Mono's Close of a duplex channel waits forever, so the channel is aborted.
             ((IClientChannel)pipe).Abort();
             return index;
         }

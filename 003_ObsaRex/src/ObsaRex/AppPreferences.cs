@@ -57,10 +57,10 @@ namespace ObsaRex
         public static string StoredPassword => Get("Password");
 
         public static string Parameter_HostToUpload { get => Get("HostToUpload", ConfigurationManager.AppSettings["HostToUpload"]); set => Set("HostToUpload", value); }
-        public static string Parameter_LogFile { get => Get("LogFile", Path.Combine(AppDataFolder, "ObsaRex.log")); set => Set("LogFile", value); }
+        public static string Parameter_LogFile => Get("LogFile", Path.Combine(AppDataFolder, "ObsaRex.log"));
         public static string DownloadDirectory { get => Get("DownloadDirectory", Environment.GetFolderPath(Environment.SpecialFolder.Personal)); set => Set("DownloadDirectory", value); }
         public static string Parameter_PCName { get => Get("PCName", Environment.MachineName); set => Set("PCName", value); }
-        public static string Parameter_PromoCode { get => Get("PromoCode", ""); set => Set("PromoCode", value); }
+        public static string Parameter_PromoCode => Get("PromoCode", "");
         public static int Parameter_TariffExpireCount { get => GetInt("TariffExpireCount", 0); set => Set("TariffExpireCount", value); }
         public static int Parameter_TariffExpireRange { get => GetInt("TariffExpireRange", 0); set => Set("TariffExpireRange", value); }
         public static bool Parameter_IsItemLimitNotification { get => GetBool("IsItemLimitNotification"); set => Set("IsItemLimitNotification", value); }

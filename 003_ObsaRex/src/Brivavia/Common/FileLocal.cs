@@ -3,17 +3,15 @@ using System.IO;
 namespace Brivavia.Common
 {
     /// <summary>
-    /// A local file of an upload: where it is, its path inside the package and its size.
+    /// A local file of an upload: its path inside the package and its size.
     /// </summary>
     public class FileLocal
     {
-        public string FullPath { get; }
         public string RelativePath { get; }
         public long Size { get; }
 
         public FileLocal(string fullPath, string relativePath)
         {
-            FullPath = fullPath;
             RelativePath = relativePath;
             Size = new FileInfo(fullPath).Length;
         }
