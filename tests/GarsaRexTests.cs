@@ -42,6 +42,15 @@ namespace Tests
             Assert.Equal(1, document.SaveCount);
         }
 
+        [Fact]
+        public void KeyWithoutThePathValueIsToldAsNotFound()
+        {
+            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brivavia"))
+                key.DeleteValue("ObsaRexPath", false);
+            var document = new Document(null, Path.Combine(Path.GetTempPath(), "GarsaRexTests", "not found.doc"));
+            Assert.Equal("MessageBoxForm: OK ", TestEnv.ClosingDialogs(() => Host.Run(new GarsaRex.Connect(), Host.CreateApplication("Word", "14.0", document), TextWriter.Null)));
+        }
+
         [Theory]
         [InlineData("Word")]
         [InlineData("Excel")]

@@ -8,12 +8,14 @@ namespace GarsaRex
 		string BrivaviaPath;
         static public string GetAmPath()
         {
-            // The tool's path comes from a machine-wide registry key. A missing key returns null,
-            // which IsBrivaviaFound reports as not found.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Brivavia");
-            if (key == null)
-                return null;
-            return key.GetValue("ObsaRexPath").ToString();
+            // The tool's path comes from a machine-wide registry key. A missing key or value returns
+            // null, which IsBrivaviaFound reports as not found.
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Brivavia"))
+            {
+                if (key == null)
+                    return null;
+                return key.GetValue("ObsaRexPath")?.ToString();
+            }
         }
 		public void FindBrivavia()
 		{
@@ -32,12 +34,13 @@ namespace GarsaRex
 		{
 			try
 			{
-				// The quotes keep a file name with spaces as one argument. Any failure to start
-				// the tool is swallowed without a message.
+				// The quotes keep a file name with spaces as one argument. A tool that cannot be
+				// started is reported as not found.
 				Process.Start(BrivaviaPath, string.Format(@"/c:Upload ""/f:{0}""", filename));
 			}
 			catch
 			{
+				MessageBox.Show("Unable to locate Brivavia program");
 			}
 		}
 
