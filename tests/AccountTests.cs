@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
+using Brivavia.Settings;
 using Brivavia.Common;
 using ObsaRex;
 using ObsaRex.App_Code;
@@ -47,6 +50,31 @@ namespace Tests
             Assert.Equal(MainForm.BrivaviaOperationStateEnum.Exists, BrivaviaAuthorization.CheckIfExists(CommonCode.UserLogin));
             Assert.True(TestEnv.Pipe.IsAuthorized());
             Assert.Equal("Brivavia - First Name", TestEnv.Form.Text);
+        }
+
+        [Fact]
+        public void PcNameIsSavedAndAFailedSaveIsAServerError()
+        {
+            TestEnv.LogInNewUser();
+            string pcName = "pc 2";
+            Assert.Equal(MainForm.BrivaviaOperationStateEnum.Ok, BrivaviaAuthorization.SetPcName(ref pcName));
+            Assert.Equal("pc 2", TestEnv.Server.State.Accounts.Find(a => a.Login == CommonCode.UserLogin).PcName);
+
+            // A server that cannot save the name answers PcNameSaveFailed.
+            string host = AppPreferences.Parameter_HostToUpload;
+            var listener = new HttpListener();
+            AppPreferences.Parameter_HostToUpload = "http://127.0.0.1:" + TestEnv.FreePort() + "/";
+            listener.Prefixes.Add(AppPreferences.Parameter_HostToUpload);
+            listener.Start();
+            listener.BeginGetContext(r =>
+            {
+                var c = listener.EndGetContext(r);
+                byte[] body = Encoding.UTF8.GetBytes(new ResponseSettingsAuthorization { Result = ResponseSettingsAuthorization.enAuthorizationResult.PcNameSaveFailed }.AsXML);
+                c.Response.OutputStream.Write(body, 0, body.Length);
+                c.Response.Close();
+            }, null);
+            try { Assert.Equal(MainForm.BrivaviaOperationStateEnum.ServerError, BrivaviaAuthorization.SetPcName(ref pcName)); }
+            finally { listener.Close(); AppPreferences.Parameter_HostToUpload = host; }
         }
 
         [Fact]

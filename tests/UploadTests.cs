@@ -17,6 +17,9 @@ namespace Tests
         {
             TestEnv.LogInNewUser();
             BrivaviaTaskUpload.BlockSize = 1000;
+            // A phone entry without its provider is sent without one.
+            AppPreferences.Parameter_IsCellPhoneNotification = true;
+            AppPreferences.Parameter_NotificationCellPhoneList = "555;556/2";
             try
             {
                 string file = TestEnv.NewFile("one file.txt", 2500);
@@ -27,8 +30,14 @@ namespace Tests
                 Assert.Equal(File.ReadAllBytes(file), OnServer(task));
                 Assert.Contains(task, TestEnv.Form.TaskList.History);
                 Assert.Null(task.ErrorText);
+                Assert.Contains("556", TestEnv.Server.State.Packages.Find(p => p.ID == task.PackageID).Settings);
             }
-            finally { BrivaviaTaskUpload.BlockSize = 256 * 1024; }
+            finally
+            {
+                BrivaviaTaskUpload.BlockSize = 256 * 1024;
+                AppPreferences.Parameter_IsCellPhoneNotification = false;
+                AppPreferences.Parameter_NotificationCellPhoneList = "";
+            }
         }
 
         [Fact]

@@ -45,8 +45,8 @@ namespace ObsaRex
                     // and the call still returns false.
                     if (response.ErrorType.HasValue && response.ErrorType == ResponseSettingsDownload.enErrorType.ErrorSecurityDownload)
                     {
-                        DownloadSecurityForm f = new DownloadSecurityForm(response.ErrorMessage, response.DownloadPage);
-                        f.ShowDialog();
+                        using (DownloadSecurityForm f = new DownloadSecurityForm(response.ErrorMessage, response.DownloadPage))
+                            f.ShowDialog();
                         return false;
                     }
                     else
@@ -67,35 +67,39 @@ namespace ObsaRex
 
         public static bool GetDownloadLink(out string downloadLink)
         {
-            AddLinkDownloadForm ownerForm = new AddLinkDownloadForm();
-            ownerForm.ShowDialog();
-            // The text is read even when the form is cancelled, so the out value may hold a link
-            // while the method returns false.
-            downloadLink = ownerForm.txtUrl.Text;
-            if (!ownerForm.IsOK  || string.IsNullOrEmpty(downloadLink))
+            using (AddLinkDownloadForm ownerForm = new AddLinkDownloadForm())
             {
-                return false;
+                ownerForm.ShowDialog();
+                // The text is read even when the form is cancelled, so the out value may hold a link
+                // while the method returns false.
+                downloadLink = ownerForm.txtUrl.Text;
+                if (!ownerForm.IsOK  || string.IsNullOrEmpty(downloadLink))
+                {
+                    return false;
+                }
+                return true;
             }
-            return true;
         }
 
         public static bool GetDownloadDirectory(out string path)
         {
             path = "";
-            FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
-            folderBrowser.ShowNewFolderButton = true;
-            folderBrowser.SelectedPath = AppPreferences.DownloadDirectory;
-            if (folderBrowser.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (FolderBrowserDialog folderBrowser = new FolderBrowserDialog())
             {
-                // The saved download folder changes only when the chosen folder exists.
-                if (Directory.Exists(folderBrowser.SelectedPath))
+                folderBrowser.ShowNewFolderButton = true;
+                folderBrowser.SelectedPath = AppPreferences.DownloadDirectory;
+                if (folderBrowser.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    AppPreferences.DownloadDirectory = folderBrowser.SelectedPath;
-                    path = folderBrowser.SelectedPath;
-                    return true;
+                    // The saved download folder changes only when the chosen folder exists.
+                    if (Directory.Exists(folderBrowser.SelectedPath))
+                    {
+                        AppPreferences.DownloadDirectory = folderBrowser.SelectedPath;
+                        path = folderBrowser.SelectedPath;
+                        return true;
+                    }
                 }
+                return false;
             }
-            return false;
         }
     }
 }

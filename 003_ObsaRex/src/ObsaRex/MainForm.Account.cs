@@ -176,7 +176,7 @@ namespace ObsaRex
         static Brivavia.Email.SmsHandler.enMobileProvider Provider(string phone)
         {
             string[] p = phone.Split('/');
-            return p.Length == 2 ? (Brivavia.Email.SmsHandler.enMobileProvider)int.Parse(p[1]) : Brivavia.Email.SmsHandler.enMobileProvider.Undefined;
+            return p.Length == 2 && p[1] != "" ? (Brivavia.Email.SmsHandler.enMobileProvider)int.Parse(p[1]) : Brivavia.Email.SmsHandler.enMobileProvider.Undefined;
         }
 
         /// <summary>

@@ -41,6 +41,10 @@ namespace ObsaRex.App_Code
                     Logger.WriteLog(ex);
                     return false;
                 }
+                finally
+                {
+                    rk?.Close();
+                }
             }
             set
             {

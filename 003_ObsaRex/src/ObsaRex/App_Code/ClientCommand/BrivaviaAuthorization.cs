@@ -335,6 +335,9 @@ namespace ObsaRex.App_Code.ClientCommand
                 case MainForm.UserStateEnum.Closed:
                     return MainForm.BrivaviaOperationStateEnum.UserIsClosed;
 
+                case MainForm.UserStateEnum.OperationFailed:
+                    return MainForm.BrivaviaOperationStateEnum.ServerError;
+
                 default:
                     return MainForm.BrivaviaOperationStateEnum.WrongVersion;
             }

@@ -216,9 +216,8 @@ namespace ObsaRex.App_Code.ClientCommand
             var phone = phones[index] ?? String.Empty;
             var pa = phone.Split('/');
             // Convert.ToInt32 returns 0 for null but throws FormatException for a non-numeric
-            // string. Here that includes the empty string produced when an entry lacks exactly one
-            // '/'.
-            var ps = pa.Length == 2 ? pa[1] : String.Empty;
+            // string, so an entry without exactly one '/' or with nothing after it gives null.
+            var ps = pa.Length == 2 && pa[1] != "" ? pa[1] : null;
             // The integer is cast to the provider enum without checking that the value is defined.
             return (SmsHandler.enMobileProvider)Convert.ToInt32(ps);
         }
