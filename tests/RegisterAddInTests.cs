@@ -32,6 +32,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ExtensibilityCountsAsInstalledOnlyWhenItsInstallEndsWithZero()
+        {
+            string msi = Path.Combine(Path.GetDirectoryName(Program.Assembly.Location), "ExtensibilityMSM.msi");
+            var install = Program.GetMethod("InstallExtensibility", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                foreach (var code in new[] { 3, 0 })
+                {
+                    File.WriteAllText(msi, "#!/bin/sh\nexit " + code + "\n");
+                    System.Diagnostics.Process.Start("chmod", "+x \"" + msi + "\"").WaitForExit();
+                    Assert.Equal(code == 0, install.Invoke(null, null));
+                }
+            }
+            finally { File.Delete(msi); }
+        }
+
+        [Fact]
         public void UnregisterRemovesEveryKeyThatRegisterWrites()
         {
             // Writes the keys as `i` does once Office and Extensibility are found.

@@ -128,7 +128,7 @@ namespace RegisterAddIn
                 Registry.SetValue(keyCrID + @"\ProgId", "", "GarsaRex.Connect");
                 Registry.SetValue(keyCrID + @"\VersionIndependentProgId", "", "GarsaRex.Connect");
 
-                var key = Registry.CurrentUser.CreateSubKey(keyCrID + @"\Programmable");
+                var key = Registry.ClassesRoot.CreateSubKey(keyCrID.Substring(@"HKEY_CLASSES_ROOT\".Length) + @"\Programmable");
                 key.Close();
 
 
@@ -149,10 +149,10 @@ namespace RegisterAddIn
                 Registry.SetValue(keyID + @"\InprocServer32\" + version, "Class", "GarsaRex.Connect");
                 Registry.SetValue(keyID + @"\InprocServer32\" + version, "Assembly", "GarsaRex, Version=" + version + ", Culture=neutral, PublicKeyToken=null");
 
-                Registry.SetValue(keyCrID + @"\ProgId", "", "GarsaRex.Connect");
-                Registry.SetValue(keyCrID + @"\VersionIndependentProgId", "", "GarsaRex.Connect");
+                Registry.SetValue(keyID + @"\ProgId", "", "GarsaRex.Connect");
+                Registry.SetValue(keyID + @"\VersionIndependentProgId", "", "GarsaRex.Connect");
 
-                key = Registry.CurrentUser.CreateSubKey(keyCrID + @"\Programmable");
+                key = Registry.LocalMachine.CreateSubKey(keyID.Substring(@"HKEY_LOCAL_MACHINE\".Length) + @"\Programmable");
                 key.Close();
 
 
@@ -172,9 +172,10 @@ namespace RegisterAddIn
 
                 Console.WriteLine("Registration Completed");
             }
-            catch
+            catch (Exception ex)
             {
                 Console.WriteLine("Registration Failed");
+                LogWrite(ex);
             }
         }
 
@@ -255,7 +256,10 @@ namespace RegisterAddIn
                     regkey.Close();
                     var openedkey = Registry.ClassesRoot.OpenSubKey(newKey);
                     if(openedkey != null)
+                    {
+                        openedkey.Close();
                         Registry.ClassesRoot.DeleteSubKey(newKey);
+                    }
                 }
                 return;
             }
@@ -297,7 +301,10 @@ namespace RegisterAddIn
                     // after its children were removed.
                     var openedkey = Registry.LocalMachine.OpenSubKey(newKey);
                     if (openedkey != null)
+                    {
+                        openedkey.Close();
                         Registry.LocalMachine.DeleteSubKey(newKey);
+                    }
                 }
                 return;
             }
@@ -360,10 +367,9 @@ namespace RegisterAddIn
         {
             var path = GetCurrentFolder() + @"\ExtensibilityMSM.msi";
             // The MSI is started through its file association with the quiet switch. Only
-            // finishing within 120000 ms (2 minutes) counts as success; the exit code is never
-            // read, so a failed install that exits quickly still returns true.
+            // finishing within 120000 ms (2 minutes) with exit code 0 counts as success.
             var p = Process.Start(path,"/q");
-            return p.WaitForExit(120000);
+            return p.WaitForExit(120000) && p.ExitCode == 0;
         }
 
         #endregion
