@@ -21,7 +21,7 @@ namespace GarsaRex
 		public void SetApplication(object application)
 		{
 			_App = application as ExcelApplication;
-			var asm = Assembly.Load("Extensibility, Version=7.0.3300.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a");
+			Assembly.Load("Extensibility, Version=7.0.3300.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a");
 		}
 
 		public bool IsOK
@@ -60,8 +60,7 @@ namespace GarsaRex
 				if (string.IsNullOrEmpty(_App.ActiveWorkbook.Path))
 				{
 					ExcelDialog d = _App.Dialogs[ExcelXlBuiltInDialog.xlDialogSaveWorkbook];
-					bool rv = d.Show();
-					if (!rv)
+					if (!d.Show())
 						return;
 				}
 				else if (!_App.ActiveWorkbook.Saved)

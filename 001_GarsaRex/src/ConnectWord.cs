@@ -5,7 +5,7 @@ namespace GarsaRex
 	using Microsoft.Office.Core;
 	using Extensibility;
 	using Word = Microsoft.Office.Interop.Word;
-	using WordXlBuiltInDialog = Microsoft.Office.Interop.Word.WdWordDialog;
+	using WdWordDialog = Microsoft.Office.Interop.Word.WdWordDialog;
 
 	public class ConnectWord : ConnectBase
 	{
@@ -53,7 +53,7 @@ namespace GarsaRex
 				// a name first.
 				if (string.IsNullOrEmpty(_App.ActiveDocument.Path))
 				{
-					Word.Dialog d = _App.Dialogs[WordXlBuiltInDialog.wdDialogFileSaveAs];
+					Word.Dialog d = _App.Dialogs[WdWordDialog.wdDialogFileSaveAs];
 					object o = null;
 					int rv = d.Show(ref o);
 					// Only -1 (Save) goes on to the upload. Cancel or any other result stops here.
