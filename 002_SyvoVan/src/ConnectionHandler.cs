@@ -28,8 +28,7 @@ namespace SyvoVan
         /// </summary>
         public static ServiceHost CreateServiceHost<T, TMessage>()
         {
-            Type type = typeof(T);
-            ServiceHost host = new ServiceHost(type, new Uri(URL));
+            ServiceHost host = new ServiceHost(typeof(T), new Uri(URL));
             host.AddServiceEndpoint(typeof(TMessage), CreateBinding(), PIPE_NAME);
             return host;
         }
@@ -40,26 +39,25 @@ namespace SyvoVan
         /// </summary>
         public static ServiceHost CreateServiceHost<T, TMessage>(T handler)
         {
-            object type = handler;
-            ServiceHost host = new ServiceHost(type, new Uri(URL));
+            ServiceHost host = new ServiceHost(handler, new Uri(URL));
             host.AddServiceEndpoint(typeof(TMessage), CreateBinding(), PIPE_NAME);
             return host;
         }
 
         public static T CreateDuplexChannel<T, TCallback>(TCallback implementation)
         {
-            DuplexChannelFactory<T> channel;
+            DuplexChannelFactory<T> factory;
             InstanceContext callback;
             // Callbacks from the service are dispatched to this implementation object.
             callback = new InstanceContext(implementation);
-            channel = new DuplexChannelFactory<T>(callback, CreateBinding(), CreateEndpointAddress());
-            return channel.CreateChannel();
+            factory = new DuplexChannelFactory<T>(callback, CreateBinding(), CreateEndpointAddress());
+            return factory.CreateChannel();
         }
 
         public static T CreateChannel<T>()
         {
-            ChannelFactory<T> channel = new ChannelFactory<T>(CreateBinding(), CreateEndpointAddress());
-            return channel.CreateChannel();
+            ChannelFactory<T> factory = new ChannelFactory<T>(CreateBinding(), CreateEndpointAddress());
+            return factory.CreateChannel();
         }
     }
 }

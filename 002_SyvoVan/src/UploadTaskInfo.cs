@@ -1,6 +1,3 @@
-using System;
-
-
 namespace SyvoVan
 {
     /// <summary>
@@ -10,7 +7,7 @@ namespace SyvoVan
     /// </summary>
     public class UploadTaskInfo
     {
-        private Int32 taskId;
+        private int taskId;
         /// <summary>
         /// The three link fields, fileName and errorText stay null until set. fileSize,
         /// filePosition and taskId start at zero, and taskStatus starts at its enum's zero value.
@@ -19,15 +16,12 @@ namespace SyvoVan
         private string downloadLinkStandard;
         private string downloadLinkExtended;
         private string fileName;
-        private Int64 fileSize;
-        private Int64 filePosition;
+        private long fileSize;
+        private long filePosition;
         private string errorText;
         private enTaskStatus taskStatus;
 
 
-        /// <summary>
-        /// TaskID is declared as int and taskId as Int32, which are the same type.
-        /// </summary>
         public int TaskID
         {
             get
