@@ -32,8 +32,7 @@ namespace ObsaRex
                 request.Login = CommonCode.UserLogin;
                 request.Password = CommonCode.UserPassword;
                 request.PcName = AppPreferences.Parameter_PCName;
-                ResponseSettingsBase responseBase = RequestHandler.GetResponse(request);
-                response = responseBase as ResponseSettingsDownload;
+                response = RequestHandler.GetResponse(request) as ResponseSettingsDownload;
                 // A reply of another type, or an Undefined result, counts as no reply.
                 if (response == null || response.Result == ResponseSettingsDownload.enResult.Undefined)
                 {
@@ -67,13 +66,13 @@ namespace ObsaRex
 
         public static bool GetDownloadLink(out string downloadLink)
         {
-            using (AddLinkDownloadForm ownerForm = new AddLinkDownloadForm())
+            using (AddLinkDownloadForm linkForm = new AddLinkDownloadForm())
             {
-                ownerForm.ShowDialog();
+                linkForm.ShowDialog();
                 // The text is read even when the form is cancelled, so the out value may hold a link
                 // while the method returns false.
-                downloadLink = ownerForm.txtUrl.Text;
-                if (!ownerForm.IsOK  || string.IsNullOrEmpty(downloadLink))
+                downloadLink = linkForm.txtUrl.Text;
+                if (!linkForm.IsOK  || string.IsNullOrEmpty(downloadLink))
                 {
                     return false;
                 }

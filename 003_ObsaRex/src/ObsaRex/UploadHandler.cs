@@ -11,8 +11,7 @@ namespace ObsaRex
         /// </summary>
         public static void DoUpload(ArrayList FilesList, ArrayList DirectoriesList, string packetName, bool isStartTaskAutomatically, string description, string subject) 
         {
-            string ID = CommonCode.AppTmpPath;
-            BrivaviaTaskUpload task = new BrivaviaTaskUpload(FilesList, DirectoriesList, packetName, ID, true, description, subject);
+            BrivaviaTaskUpload task = new BrivaviaTaskUpload(FilesList, DirectoriesList, packetName, CommonCode.AppTmpPath, true, description, subject);
             if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.Started;
             MainForm.BrivaviaMainForm.TaskList.AddTask(task);
 
@@ -32,8 +31,7 @@ namespace ObsaRex
         /// </summary>
         public static void DoUpload(string[] fileNames, string packetName, bool isStartTaskAutomatically, string description, string subject)
         {
-            string ID = CommonCode.AppTmpPath;
-            BrivaviaTaskUpload task = new BrivaviaTaskUpload(fileNames, new string[0], packetName, ID, true, description, subject);
+            BrivaviaTaskUpload task = new BrivaviaTaskUpload(fileNames, new string[0], packetName, CommonCode.AppTmpPath, true, description, subject);
             if (isStartTaskAutomatically) task.Status = SyvoVan.enTaskStatus.Started;
             MainForm.BrivaviaMainForm.TaskList.AddTask(task);
 

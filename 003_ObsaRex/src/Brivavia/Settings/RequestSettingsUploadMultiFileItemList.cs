@@ -15,15 +15,14 @@ namespace Brivavia.Settings
         /// </summary>
         internal void Add(FileLocal f, long fileOffset, long blockOffset, int blockLength)
         {
-            var v = new RequestSettingsUploadMultiFileItem()
+            Add(new RequestSettingsUploadMultiFileItem()
                     {
                         FilePath = f.RelativePath
                         , FileSize = f.Size
                         , FileOffset = fileOffset
                         , BlockOffset = blockOffset
                         , BlockSize = blockLength
-                    };
-            Add(v);
+                    });
         }
     }
 }

@@ -11,8 +11,6 @@ namespace ObsaRex.App_Code
         /// </summary>
         public static bool RegistrationSilent()
         {
-            bool IsOperate = false;
-
             string email = EmailCreate();
             if (string.IsNullOrEmpty(email)) return false;
 
@@ -22,8 +20,7 @@ namespace ObsaRex.App_Code
 
             AddIn();
 
-            IsOperate = true;
-            return IsOperate;
+            return true;
         }
 
 
@@ -115,7 +112,7 @@ namespace ObsaRex.App_Code
             string pcName = Environment.MachineName;
             // SetPcName may change the name through ref. The returned value is stored whatever
             // state comes back.
-            MainForm.BrivaviaOperationStateEnum skipState = ClientCommand.BrivaviaAuthorization.SetPcName(ref pcName);
+            ClientCommand.BrivaviaAuthorization.SetPcName(ref pcName);
             AppPreferences.Parameter_PCName = pcName;
         }
 

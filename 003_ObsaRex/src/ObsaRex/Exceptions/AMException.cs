@@ -10,7 +10,7 @@ namespace ObsaRex.Exceptions
     /// </summary>
     abstract class AMException : System.Exception
     {
-        #region Constructroes
+        #region Constructors
         
         protected AMException()
             : base()

@@ -9,7 +9,7 @@ namespace ObsaRex.Utils
 
     public class WaitCursor : IDisposable
     {
-        #region Memeber Variables
+        #region Member Variables
         /// <summary>
         /// Holds whichever cursor was showing before construction, so Dispose can put it back
         /// exactly.

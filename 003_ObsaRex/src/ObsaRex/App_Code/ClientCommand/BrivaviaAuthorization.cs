@@ -17,15 +17,14 @@ namespace ObsaRex.App_Code.ClientCommand
         //если ошибка сети или сервер недоступен - возвращает UserStateEnum.Offline, что означает "продолжить работу БЕЗ авторизации"
         internal static MainForm.UserStateEnum AuthorizeUserOnServer(string login, string password, ref Hashtable parameters)
         {
-            string serverAddress = AppPreferences.Parameter_HostToUpload;
-            return AuthorizeUserOnServer(login, password, serverAddress, ref parameters);
+            return AuthorizeUserOnServer(login, password, AppPreferences.Parameter_HostToUpload, ref parameters);
         }
 
         private static MainForm.UserStateEnum AuthorizeUserOnServer(string login, string password, string serverAddress, ref Hashtable parameters)
         {
             try
             {
-                Brivavia.Settings.RequestSettingsAuthorization x = new RequestSettingsAuthorization();
+                RequestSettingsAuthorization x = new RequestSettingsAuthorization();
                 x.Source = RequestSettingsBase.enSource.Windows;
                 x.Login = login;
                 x.Password = password;
@@ -33,8 +32,7 @@ namespace ObsaRex.App_Code.ClientCommand
                 if (isPcNameSet)
                     x.PcName = (string)parameters["pcname"];
 
-                ResponseSettingsBase response = RequestHandler.GetResponse(x);
-                ResponseSettingsAuthorization y = response as ResponseSettingsAuthorization;
+                ResponseSettingsAuthorization y = RequestHandler.GetResponse(x) as ResponseSettingsAuthorization;
                 if (y == null)
                     return MainForm.UserStateEnum.Offline;
 
@@ -67,7 +65,7 @@ namespace ObsaRex.App_Code.ClientCommand
             return MainForm.UserStateEnum.Offline;
         }
 
-        private static void ProcessAuthorization(ResponseSettingsAuthorization y, System.Collections.Hashtable parameters)
+        private static void ProcessAuthorization(ResponseSettingsAuthorization y, Hashtable parameters)
         {
             SetTariffLimits(y);
             SetCustomerSettings(y.ClientSettings);
@@ -88,24 +86,24 @@ namespace ObsaRex.App_Code.ClientCommand
                 return;
 
             //Notification
-            NotificationSettings x_Notification = customerClientsSettings.Notification;
-            AppPreferences.Parameter_IsItemLimitNotification = x_Notification.IsItemLimitNotification;
-            AppPreferences.Parameter_NotificationEmailAddressList = x_Notification.GetEmailList();
-            AppPreferences.Parameter_IsCellPhoneNotification = x_Notification.IsCellNotification;
-            AppPreferences.Parameter_NotificationCellPhoneList = x_Notification.GetCellPhoneList();
+            NotificationSettings notification = customerClientsSettings.Notification;
+            AppPreferences.Parameter_IsItemLimitNotification = notification.IsItemLimitNotification;
+            AppPreferences.Parameter_NotificationEmailAddressList = notification.GetEmailList();
+            AppPreferences.Parameter_IsCellPhoneNotification = notification.IsCellNotification;
+            AppPreferences.Parameter_NotificationCellPhoneList = notification.GetCellPhoneList();
 
             //Security
-            SecuritySettings x_Security = customerClientsSettings.Security;
-            AppPreferences.Parameter_RequireEmailAddress = x_Security.IsRequireEmailAddressDownload;
-            AppPreferences.Parameter_RequirePassword = x_Security.IsRequireDownloadPassword;
-            AppPreferences.Parameter_SpecificEmailAddress = x_Security.DownloadEmailAddress;
-            AppPreferences.Parameter_GeneratePassword = x_Security.IsGenerateDownloadPassword;
-            AppPreferences.Parameter_SpecificPassword = Brivavia.Common.Encryptor.Decrypt(x_Security.EncryptedDownloadPassword);
+            SecuritySettings security = customerClientsSettings.Security;
+            AppPreferences.Parameter_RequireEmailAddress = security.IsRequireEmailAddressDownload;
+            AppPreferences.Parameter_RequirePassword = security.IsRequireDownloadPassword;
+            AppPreferences.Parameter_SpecificEmailAddress = security.DownloadEmailAddress;
+            AppPreferences.Parameter_GeneratePassword = security.IsGenerateDownloadPassword;
+            AppPreferences.Parameter_SpecificPassword = Brivavia.Common.Encryptor.Decrypt(security.EncryptedDownloadPassword);
 
             //Expire
-            ExpireSettings x_Expire = customerClientsSettings.Expire;
-            AppPreferences.Parameter_ExpireCount = x_Expire.ExpireCount;
-            AppPreferences.Parameter_ExpireRange = x_Expire.ExpireRange;
+            ExpireSettings expire = customerClientsSettings.Expire;
+            AppPreferences.Parameter_ExpireCount = expire.ExpireCount;
+            AppPreferences.Parameter_ExpireRange = expire.ExpireRange;
         }
 
         internal static MainForm.BrivaviaOperationStateEnum CheckIfExists(string login)
@@ -115,8 +113,7 @@ namespace ObsaRex.App_Code.ClientCommand
                 x.Source = RequestSettingsBase.enSource.Windows;
                 x.Login = login;
                 x.Command = RequestSettingsBase.enCommand.CheckExists;
-                ResponseSettingsBase response = RequestHandler.GetResponse(x);
-                ResponseSettingsRegister y = response as ResponseSettingsRegister;
+                ResponseSettingsRegister y = RequestHandler.GetResponse(x) as ResponseSettingsRegister;
                 if (y == null)
                     return MainForm.BrivaviaOperationStateEnum.Offline;
                
@@ -144,8 +141,7 @@ namespace ObsaRex.App_Code.ClientCommand
                 x.Source = RequestSettingsBase.enSource.Windows;
                 x.Login = login;
                 x.Command = RequestSettingsBase.enCommand.CheckExists;
-                ResponseSettingsBase response = RequestHandler.GetResponse(x);
-                ResponseSettingsRegister y = response as ResponseSettingsRegister;
+                ResponseSettingsRegister y = RequestHandler.GetResponse(x) as ResponseSettingsRegister;
                 if (y == null)
                     return null;
 
@@ -177,8 +173,7 @@ namespace ObsaRex.App_Code.ClientCommand
                     LastName = lastName,
                     PromoCode = promoCode
                 };
-                ResponseSettingsBase response = RequestHandler.GetResponse(x);
-                ResponseSettingsRegister y = response as ResponseSettingsRegister;
+                ResponseSettingsRegister y = RequestHandler.GetResponse(x) as ResponseSettingsRegister;
                 if (y == null)
                     return MainForm.BrivaviaOperationStateEnum.Offline;
 
@@ -207,8 +202,7 @@ namespace ObsaRex.App_Code.ClientCommand
                     PromoCode = promoCode,
                     Phone = phone
                 };
-                ResponseSettingsBase response = RequestHandler.GetResponse(x);
-                ResponseSettingsRegister y = response as ResponseSettingsRegister;
+                ResponseSettingsRegister y = RequestHandler.GetResponse(x) as ResponseSettingsRegister;
                 if (y == null)
                     return MainForm.BrivaviaOperationStateEnum.Offline;
 
@@ -237,8 +231,7 @@ namespace ObsaRex.App_Code.ClientCommand
         public static MainForm.BrivaviaOperationStateEnum SetPcName(ref string pcName)
         {
             MainForm.UserStateEnum status = SetPcNameRequest(CommonCode.UserLogin, CommonCode.UserPassword, ref pcName);
-            MainForm.BrivaviaOperationStateEnum state = GetPcNameOperationState(status);
-            return state;
+            return GetPcNameOperationState(status);
         }
 
         private static MainForm.UserStateEnum SetPcNameRequest(string login, string password, ref string pcName)
@@ -246,15 +239,14 @@ namespace ObsaRex.App_Code.ClientCommand
             try
             {
 
-                Brivavia.Settings.RequestSettingsAuthorization x = new RequestSettingsAuthorization();
+                RequestSettingsAuthorization x = new RequestSettingsAuthorization();
                 x.Command = RequestSettingsBase.enCommand.SetPcName;
                 x.Source = RequestSettingsBase.enSource.Windows;
                 x.Login = login;
                 x.Password = password;
                 x.PcName = pcName;
 
-                ResponseSettingsBase response = RequestHandler.GetResponse(x);
-                ResponseSettingsAuthorization y = response as ResponseSettingsAuthorization;
+                ResponseSettingsAuthorization y = RequestHandler.GetResponse(x) as ResponseSettingsAuthorization;
                 if (y == null)
                     return MainForm.UserStateEnum.Offline;
 

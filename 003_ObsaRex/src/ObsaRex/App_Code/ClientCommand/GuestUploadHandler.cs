@@ -28,8 +28,7 @@ namespace ObsaRex.App_Code.ClientCommand
                 requestSettings.EmailTo = emailTo;
                 requestSettings.IsAllowAddRecipients = isAllowAddRecipients;
 
-                ResponseSettingsBase responseBase = RequestHandler.GetResponse(requestSettings);
-                ResponseSettingsUpload responseSettings = responseBase as ResponseSettingsUpload;
+                ResponseSettingsUpload responseSettings = RequestHandler.GetResponse(requestSettings) as ResponseSettingsUpload;
                 // A null response or one of another type lands here instead of causing a null
                 // dereference below.
                 if (responseSettings == null)

@@ -29,13 +29,12 @@ namespace ObsaRex.App_Code.ClientCommand
 
                 // Both a response of another type and a result other than OK count as failure and
                 // throw the same message.
-                var resp = RequestHandler.GetResponse(req);
-                var rep = resp as ResponseSettingsUpload;
-                if (rep == null)
+                var response = RequestHandler.GetResponse(req) as ResponseSettingsUpload;
+                if (response == null)
                 {
                     throw new Exception("Failed to Update Upload's Settings");
                 }
-                if (rep.Result != ResponseSettingsUpload.enResult.OK)
+                if (response.Result != ResponseSettingsUpload.enResult.OK)
                 {
                     throw new Exception("Failed to Update Upload's Settings");
                 }
@@ -48,7 +47,7 @@ namespace ObsaRex.App_Code.ClientCommand
             }
         }
 
-        public static void SendClientSettings(CustomerClientsSettings setings)
+        public static void SendClientSettings(CustomerClientsSettings settings)
         {
             try
             {
@@ -62,15 +61,14 @@ namespace ObsaRex.App_Code.ClientCommand
 
                 // Client settings go as their own XML. No package ID is set, unlike the
                 // package-settings request.
-                req.Settings = setings.AsXML;
+                req.Settings = settings.AsXML;
 
-                var resp = RequestHandler.GetResponse(req);
-                var rep = resp as ResponseSettingsUpload;
-                if (rep == null)
+                var response = RequestHandler.GetResponse(req) as ResponseSettingsUpload;
+                if (response == null)
                 {
                     throw new Exception("Failed to Update Security Settings");
                 }
-                if (rep.Result != ResponseSettingsUpload.enResult.OK)
+                if (response.Result != ResponseSettingsUpload.enResult.OK)
                 {
                     throw new Exception("Failed to Update Security Settings");
                 }
@@ -88,17 +86,13 @@ namespace ObsaRex.App_Code.ClientCommand
         /// </summary>
         private static string GetSettings(BrivaviaTaskUpload task)
         {
-            var security = FillSecurity(task);
-            var notification = FillNotification(task);
-            var expire = FillExpire(task);
-
             var settings = new UploadedPackagesSettings()
             {
-                Security = security
+                Security = FillSecurity(task)
                 ,
-                Notification = notification
+                Notification = FillNotification(task)
                 ,
-                Expire = expire
+                Expire = FillExpire(task)
                 , IsScreenshot = task.IsScreenshot
             };
 
@@ -190,12 +184,10 @@ namespace ObsaRex.App_Code.ClientCommand
 
         private static ExpireSettings FillExpire(BrivaviaTaskUpload task)
         {
-            ExpireSettings expire = new ExpireSettings()
+            return new ExpireSettings()
             {
                 ExpireCount = task.ExpireCount, ExpireRange = task.ExpireRange
             };
-
-            return expire;
         }
 
         /// <summary>
@@ -206,20 +198,20 @@ namespace ObsaRex.App_Code.ClientCommand
         {
             if (phones == null || index >= phones.Length) return String.Empty;
             var phone = phones[index] ?? String.Empty;
-            var pa = phone.Split('/');
-            return pa.Length == 2 ? pa[0] : String.Empty;
+            var parts = phone.Split('/');
+            return parts.Length == 2 ? parts[0] : String.Empty;
         }
 
         private static SmsHandler.enMobileProvider ExtractCellPhoneProvider(string[] phones, int index)
         {
             if (phones == null || index >= phones.Length) return SmsHandler.enMobileProvider.Undefined;
             var phone = phones[index] ?? String.Empty;
-            var pa = phone.Split('/');
+            var parts = phone.Split('/');
             // Convert.ToInt32 returns 0 for null but throws FormatException for a non-numeric
             // string, so an entry without exactly one '/' or with nothing after it gives null.
-            var ps = pa.Length == 2 && pa[1] != "" ? pa[1] : null;
+            var provider = parts.Length == 2 && parts[1] != "" ? parts[1] : null;
             // The integer is cast to the provider enum without checking that the value is defined.
-            return (SmsHandler.enMobileProvider)Convert.ToInt32(ps);
+            return (SmsHandler.enMobileProvider)Convert.ToInt32(provider);
         }
     }
 }

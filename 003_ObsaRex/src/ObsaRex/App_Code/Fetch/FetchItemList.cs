@@ -16,9 +16,9 @@ namespace ObsaRex.App_Code.Fetch
             if (HasFile(path))
                 return;
 
-            var obj = new FetchItem();
-            obj.SetFile(path);
-            Add(obj);
+            var item = new FetchItem();
+            item.SetFile(path);
+            Add(item);
         }
 
         public void AddFolder(string path)
@@ -26,14 +26,14 @@ namespace ObsaRex.App_Code.Fetch
             if (HasFolder(path))
                 return;
 
-            var obj = new FetchItem();
-            obj.SetFolder(path);
-            Add(obj);
+            var item = new FetchItem();
+            item.SetFolder(path);
+            Add(item);
         }
 
-        internal void AddFile(string[] xL)
+        internal void AddFile(string[] paths)
         {
-            foreach (var s in xL)
+            foreach (var s in paths)
                 AddFile(s);
         }
 
