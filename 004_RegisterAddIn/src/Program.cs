@@ -10,7 +10,7 @@ namespace RegisterAddIn
 {
     class Program
     {
-        #region Contants
+        #region Constants
 
         static readonly string keyCR = @"HKEY_CLASSES_ROOT\GarsaRex.Connect";
         static readonly string keyCrID = @"HKEY_CLASSES_ROOT\CLSID\{22C566DA-171D-4119-B34A-41B5EB16FBC4}";
@@ -133,7 +133,7 @@ namespace RegisterAddIn
 
 
                 // HKEY_LOCAL_MACHINE
-                Registry.SetValue(keyClasses ?? "", "", "GarsaRex.Connect");
+                Registry.SetValue(keyClasses, "", "GarsaRex.Connect");
                 Registry.SetValue(keyClasses + @"\CLSID", "", "{22C566DA-171D-4119-B34A-41B5EB16FBC4}");
                 Registry.SetValue(keyClasses + @"\CLSID\{22C566DA-171D-4119-B34A-41B5EB16FBC4}", "", "GarsaRex.Connect");
 
@@ -218,12 +218,12 @@ namespace RegisterAddIn
             {
                 LogWrite("Delete Key");
                 LogWrite(key);
-            const string t1 = @"HKEY_CLASSES_ROOT\";
-            const string t2 = @"HKEY_LOCAL_MACHINE\";
+            const string classesRoot = @"HKEY_CLASSES_ROOT\";
+            const string localMachine = @"HKEY_LOCAL_MACHINE\";
 
-            if (key.StartsWith(t1))
+            if (key.StartsWith(classesRoot))
             {
-                var newKey = key.Substring(t1.Length);
+                var newKey = key.Substring(classesRoot.Length);
                 var regkey = Registry.ClassesRoot.OpenSubKey(newKey);
                 if (regkey != null)
                 {
@@ -247,8 +247,7 @@ namespace RegisterAddIn
                         if (string.IsNullOrEmpty(valueName))
                             continue;
                         LogWrite("key: " + valueName);
-                        var kk= string.Format(@"{0}\{1}", newKey, valueName);
-                        LogWrite(kk);
+                        LogWrite(string.Format(@"{0}\{1}", newKey, valueName));
                         registryKey.DeleteValue(valueName);
                     }
 
@@ -264,9 +263,9 @@ namespace RegisterAddIn
                 return;
             }
 
-            if (key.StartsWith(t2))
+            if (key.StartsWith(localMachine))
             {
-                var newKey = key.Substring(t2.Length);
+                var newKey = key.Substring(localMachine.Length);
                 var regkey = Registry.LocalMachine.OpenSubKey(newKey);
                 if (regkey != null)
                 {
@@ -290,8 +289,7 @@ namespace RegisterAddIn
                         if (string.IsNullOrEmpty(valueName))
                             continue;
                         LogWrite("key: " + valueName);
-                        var kk= string.Format(@"{0}\{1}", key, valueName);
-                        LogWrite(kk);
+                        LogWrite(string.Format(@"{0}\{1}", key, valueName));
                         registryKey.DeleteValue(valueName);
                     }
                     
