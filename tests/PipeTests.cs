@@ -26,11 +26,16 @@ namespace Tests
             return null;
         }
 
+        // Mono's net.tcp listener re-arms its accept about 100 ms after a connection and leaves a client
+        // that connects in that moment waiting, so no pipe connection follows another sooner than this.
+        static void Spaced() => Thread.Sleep(500);
+
         [Fact]
         public void ForwardedCommandLineUploadsInTheRunningInstance()
         {
             TestEnv.LogInNewUser();
             string file = TestEnv.NewFile("forwarded file.txt", 100);
+            Spaced();
             Assert.True(Program.Forward(Program.ParseCommandLine(new[] { "/c:Upload", "/f:" + file })));
             var task = WaitForFile("forwarded file.txt");
             Assert.Equal(enTaskStatus.Completed, task.Status);
@@ -42,17 +47,21 @@ namespace Tests
         {
             TestEnv.LogInNewUser();
             string a = TestEnv.NewFile("shell a.txt", 10), b = TestEnv.NewFile("shell b.txt", 10), c = TestEnv.NewFile("shell c.txt", 10);
+            Spaced();
             ShellExtension.ShellExtension.Send(new[] { "--auto", a });
             Assert.Equal(enTaskStatus.Completed, WaitForFile("shell a.txt").Status);
 
             string folder = Path.GetDirectoryName(c);
+            Spaced();
             ShellExtension.ShellExtension.Send(new[] { "--auto", folder });
             Assert.Equal(enTaskStatus.Completed, WaitForFile(Path.GetFileName(folder) + ".zip").Status);
 
+            Spaced();
             ShellExtension.ShellExtension.Send(new[] { "--group", a, b });
             for (int i = 0; i < 50 && TestEnv.Pipe.GetFileListGroup().Length < 2; i++) Thread.Sleep(100);
             Assert.Equal(new[] { a, b }, TestEnv.Pipe.GetFileListGroup());
             string name = "shell group " + System.Guid.NewGuid().ToString("N");
+            Spaced();
             ShellExtension.ShellExtension.Send(new[] { "--commit", "--name=" + name });
             Assert.Equal(enTaskStatus.Completed, WaitForFile(name + ".zip").Status);
             Assert.Empty(TestEnv.Pipe.GetFileListGroup());
@@ -62,6 +71,7 @@ namespace Tests
         public void PipeOperationsAnswerFromTheTasks()
         {
             TestEnv.LogInNewUser();
+            Spaced();
             var pipe = ConnectionHandler.CreateDuplexChannel<IPipeCommand, IPipeCommandCallback>(this);
             try
             {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -63,7 +64,11 @@ namespace Tests
                 while (running)
                 {
                     Thread.Sleep(300);
-                    foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                    System.Windows.Forms.Form[] forms;
+                    // The test thread may open or close a form meanwhile: then look again at the next tick.
+                    try { forms = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray(); }
+                    catch (InvalidOperationException) { continue; }
+                    foreach (var f in forms)
                         if (f != Form && f.IsHandleCreated)
                             f.BeginInvoke((System.Action)(() =>
                             {
